@@ -85,7 +85,7 @@ namespace NORSALIO.Service.Contract
             {
                 if (EndDate.HasValue)
                 {
-                    return DateTime.Now.CompareTo(this.EndDate) < 0;
+                    return DateTime.Now.CompareTo(this.EndDate) > 0;
                 }
                 return false;
             }
