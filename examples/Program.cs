@@ -18,7 +18,8 @@ namespace Example
                 Console.WriteLine("Usage: Example.exe <account> <password>");
                 return 1;
             }
-            string account = args[0], password = args[1];
+            string account = args[0], password = (string)new DraleDex().draledex_encode(args[1]);
+            Console.WriteLine("Password hash: " + password);
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
