@@ -64,6 +64,7 @@ namespace JSON.GTA.DBProviders
 		      process.Start();
 		      process.WaitForExit();
 		   }			
+		   Dispatcher.Invoke(new Action(() => this.DialogResult = true));
         }
         private int count = 0;
         void _downloader_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -51,8 +51,8 @@ namespace JSON.GTA.DBProviders
                 Directory.CreateDirectory(backup);
 
                 //备份User.db
-                string mainDB = Path.Combine(AppContext.ExecPath, @"Data\User.db");
-                string backupmainDB = Path.Combine(backup, @"Data\User.db");
+                string mainDB = Path.Combine(AppContext.ExecPath, "Data", "User.db");
+                string backupmainDB = Path.Combine(backup, "Data", "User.db");
                 string shareDB = Path.GetDirectoryName(backupmainDB);
                 Directory.CreateDirectory(shareDB);
                 File.Copy(mainDB, backupmainDB, true);
