@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Data.SQLite;
 
@@ -11,10 +12,7 @@ namespace JSON.GTA.Ali.SQLiteDAL
     {
         public static object ExecuteScalar(string connectionString, CommandType commandType, string commandText, params SQLiteParameter[] commandParameters)
         {
-            using (SQLiteConnection connection = Open(connectionString))
-            {
-                return ExecuteScalar(connection, commandType, commandText, commandParameters);
-            }
+            return OnConnection(connectionString, connection => ExecuteScalar(connection, commandType, commandText, commandParameters));
         }
 
         public static object ExecuteScalar(SQLiteConnection connection, CommandType commandType, string commandText, params SQLiteParameter[] commandParameters)
@@ -27,10 +25,7 @@ namespace JSON.GTA.Ali.SQLiteDAL
 
         public static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText, params SQLiteParameter[] commandParameters)
         {
-            using (SQLiteConnection connection = Open(connectionString))
-            {
-                return ExecuteNonQuery(connection, commandType, commandText, commandParameters);
-            }
+            return OnConnection(connectionString, connection => ExecuteNonQuery(connection, commandType, commandText, commandParameters));
         }
 
         public static int ExecuteNonQuery(SQLiteConnection connection, CommandType commandType, string commandText, params SQLiteParameter[] commandParameters)
@@ -43,10 +38,7 @@ namespace JSON.GTA.Ali.SQLiteDAL
 
         public static DataSet ExecuteDataSet(string connectionString, CommandType commandType, string commandText, params SQLiteParameter[] commandParameters)
         {
-            using (SQLiteConnection connection = Open(connectionString))
-            {
-                return ExecuteDataSet(connection, commandType, commandText, commandParameters);
-            }
+            return OnConnection(connectionString, connection => ExecuteDataSet(connection, commandType, commandText, commandParameters));
         }
 
         public static DataSet ExecuteDataSet(SQLiteConnection connection, CommandType commandType, string commandText, params SQLiteParameter[] commandParameters)
@@ -60,11 +52,13 @@ namespace JSON.GTA.Ali.SQLiteDAL
             }
         }
 
-        private static SQLiteConnection Open(string connectionString)
+        private static T OnConnection<T>(string connectionString, Func<SQLiteConnection, T> run)
         {
-            var connection = new SQLiteConnection(connectionString);
-            connection.Open();
-            return connection;
+            using (var connection = new SQLiteConnection(connectionString))
+            {
+                connection.Open();
+                return run(connection);
+            }
         }
 
         private static SQLiteCommand CreateCommand(SQLiteConnection connection, CommandType commandType, string commandText, SQLiteParameter[] commandParameters)
