@@ -2,7 +2,6 @@
 // what the database providers' Downloader window uses, and downloads for real over the
 // framework's HTTP client, in one segment, resuming after a pause where the server allows it.
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Net;
@@ -148,19 +147,15 @@ namespace MyDownloader.Core
     public class DownloadManager
     {
         private static readonly DownloadManager instance = new DownloadManager();
-        private readonly List<Downloader> downloads = new List<Downloader>();
 
         public static DownloadManager Instance
         {
             get { return instance; }
         }
 
+        /// <summary>Starts the download now when autoStart is set; else its Start does.</summary>
         public void Add(Downloader downloader, bool autoStart)
         {
-            lock (downloads)
-            {
-                downloads.Add(downloader);
-            }
             if (autoStart)
             {
                 downloader.Start();
