@@ -98,14 +98,16 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void ShopRankingsByKeywordCarryTheirAssociatedShops()
+        public void ShopRankingsByKeywordHoldOnlyThatKeywordWithTheirAssociatedShops()
         {
             KeyWord keyWord = Track(first, "phone case");
             Track(second, "phone case");
             Record(first, keyWord, new DateTime(2026, 12, 18), "red case");
             Record(second, keyWord, new DateTime(2026, 12, 18), "green case", "blue case");
+            Record(first, Track(first, "charger"), new DateTime(2026, 12, 18), "cable", "plug", "dock");
 
             List<StoreKeyWord> rankings = dal.GetShopRankingByKeyword("phone case");
+            Assert.Equal(new[] { "phone case", "phone case" }, rankings.Select(r => r.KeyWord.KeyWordName));
             Assert.Same(first, rankings.Single(r => r.ProductCount == 1).Shop);
             Assert.Same(second, rankings.Single(r => r.ProductCount == 2).Shop);
         }

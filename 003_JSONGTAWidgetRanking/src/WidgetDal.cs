@@ -40,7 +40,7 @@ namespace JSON.GTA.Widget.Ranking
             catch 
             {
                 
-                return false;
+                throw;
             }
            
 
@@ -475,9 +475,9 @@ namespace JSON.GTA.Widget.Ranking
 
             List<StoreKeyWord> list = new List<StoreKeyWord>();
 
-            string sql = string.Format(@"SELECT b.[K_RANKING_ID],a.[KEYWORDS_ID],a.[SHOP_ID],c.[INPUT_KEYWORDS],b.PRODUCT_COUNT,b.RANKING_DATE from STORE_K_RELATION a left join STORE_KEYWORDS_RANKING b  on a.K_RANKING_ID=b.K_RANKING_ID left join store_keywords c  on a.[keywords_id]=c.[keywords_id]   where a.[shop_id] in({0})", shares);
+            string sql = string.Format(@"SELECT b.[K_RANKING_ID],a.[KEYWORDS_ID],a.[SHOP_ID],c.[INPUT_KEYWORDS],b.PRODUCT_COUNT,b.RANKING_DATE from STORE_K_RELATION a left join STORE_KEYWORDS_RANKING b  on a.K_RANKING_ID=b.K_RANKING_ID left join store_keywords c  on a.[keywords_id]=c.[keywords_id]   where a.[shop_id] in({0}) and a.[KEYWORDS_ID]=@KEYWORDS_ID", shares);
 
-            DataSet ds = SqliteHelper.ExecuteDataSet(this.DBConnectionStr, CommandType.Text, sql);
+            DataSet ds = SqliteHelper.ExecuteDataSet(this.DBConnectionStr, CommandType.Text, sql, new SQLiteParameter[] { new SQLiteParameter("@KEYWORDS_ID", wordEntity.KeyWordId) });
             DataTable dt = ds.Tables[0];
 
             if (dt != null && dt.Rows.Count > 0)
