@@ -33,9 +33,11 @@ namespace JSON.GTA.DBProviders
         {
             try
             {
-                var conn = new SqlConnection(this.CollectionString);
-                conn.Open();
-                conn.Close();
+                using (var conn = new SqlConnection(this.CollectionString))
+                {
+                    conn.Open();
+                    conn.Close();
+                }
                 this.DialogResult = true;
             }
             catch (Exception ex)

@@ -62,10 +62,19 @@ namespace JSON.GTA.DBProviders
 		   {
 		      process.StartInfo = startInfo;
 		      process.Start();
+		      process.StandardOutput.ReadToEnd();
 		      process.WaitForExit();
 		   }			
 		   Dispatcher.Invoke(new Action(() => this.DialogResult = true));
         }
+        protected override void OnClosed(EventArgs e)
+        {
+            _downloader.ProgressChanged -= _downloader_ProgressChanged;
+            _downloader.DownloadFinished -= _downloader_DownloadFinished;
+            DownloadManager.Instance.RemoveDownload(_downloader);
+            base.OnClosed(e);
+        }
+
         private int count = 0;
         void _downloader_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {

@@ -209,9 +209,9 @@ namespace JSON.GTA.DBProviders
 
             int recreateV = int.Parse(File.ReadAllText(recreateVersion));
 
-            File.WriteAllText(existsDBVersion, recreateV.ToString());
-
             File.Copy(recreateUserDB, existsUserDB, true);
+
+            File.WriteAllText(existsDBVersion, recreateV.ToString());
             return true;
         }
     }

@@ -161,6 +161,12 @@ namespace MyDownloader.Core
                 downloader.Start();
             }
         }
+
+        /// <summary>Stops the download; the manager keeps no list to take it from.</summary>
+        public void RemoveDownload(Downloader downloader)
+        {
+            downloader.Pause();
+        }
     }
 }
 
