@@ -48,8 +48,6 @@ namespace JSON.GTA.Widget.Ranking
 
         public StoreKeyWord GetRankingByShopAndKey(StoreKeyWord storeKeyWord)
         {
-            StoreKeyWord storeKey =null;
-            
             string sql = string.Format(@"SELECT b.[K_RANKING_ID],a.[KEYWORDS_ID],a.[SHOP_ID],c.[INPUT_KEYWORDS],b.PRODUCT_COUNT,b.RANKING_DATE from STORE_K_RELATION a
  left join STORE_KEYWORDS_RANKING b  on a.K_RANKING_ID=b.K_RANKING_ID left join store_keywords c 
  on a.[keywords_id]=c.[keywords_id]   where a.[KEYWORDS_ID]={0}  and a.SHOP_ID={1}", storeKeyWord.KeyWord.KeyWordId, storeKeyWord.Shop.SHOP_ID);
@@ -58,8 +56,7 @@ namespace JSON.GTA.Widget.Ranking
             DataTable dtRanking = ds.Tables[0];
             if (dtRanking != null && dtRanking.Rows.Count > 0)
             {
-                storeKey = GetRankingEntity(dtRanking.Rows[0],storeKeyWord.Shop);
-                return storeKey;
+                return GetRankingEntity(dtRanking.Rows[0],storeKeyWord.Shop);
             }
             
             return null;
@@ -109,7 +106,7 @@ namespace JSON.GTA.Widget.Ranking
         public List<Int64> GetKeyRelationUser(int keywordID)
         {
 
-            string sql = string.Format("SELECT * FROM store_k_relation where KEYWORDS_ID='{0}'", Convert.ToInt32(keywordID));
+            string sql = string.Format("SELECT * FROM store_k_relation where KEYWORDS_ID='{0}'", keywordID);
             DataSet ds = SqliteHelper.ExecuteDataSet(this.DBConnectionStr, CommandType.Text, sql);
 
             DataTable dt = ds.Tables[0];
@@ -166,14 +163,14 @@ namespace JSON.GTA.Widget.Ranking
 
                 foreach (var product in ranking.ProductList ?? Enumerable.Empty<KeyWordProduct>())
                 {
-                    StringBuilder sFyDd = new StringBuilder();
-                    sFyDd.Append("insert into STORE_PRODUCTS(");
-                    sFyDd.Append("K_RANKING_ID,PRODUCT_TITLE,PRODUCT_URL,PRODUCT_ID,KEYWORDS_ORDER");
-                    sFyDd.Append(") values (");
-                    sFyDd.Append("@K_RANKING_ID,@PRODUCT_TITLE,@PRODUCT_URL,@PRODUCT_ID,@KEYWORDS_ORDER");
-                    sFyDd.Append(") ");
+                    StringBuilder productSql = new StringBuilder();
+                    productSql.Append("insert into STORE_PRODUCTS(");
+                    productSql.Append("K_RANKING_ID,PRODUCT_TITLE,PRODUCT_URL,PRODUCT_ID,KEYWORDS_ORDER");
+                    productSql.Append(") values (");
+                    productSql.Append("@K_RANKING_ID,@PRODUCT_TITLE,@PRODUCT_URL,@PRODUCT_ID,@KEYWORDS_ORDER");
+                    productSql.Append(") ");
 
-                    SQLiteParameter[] sFyPsd ={
+                    SQLiteParameter[] productParameters ={
                                          new SQLiteParameter("@K_RANKING_ID",DbType.Int32,8),
                                          new SQLiteParameter("@PRODUCT_TITLE",DbType.String,500),
                                          new SQLiteParameter("@PRODUCT_URL",DbType.String),
@@ -181,13 +178,13 @@ namespace JSON.GTA.Widget.Ranking
                                          new SQLiteParameter("@KEYWORDS_ORDER",DbType.Int32,4)
                   };
 
-                    sFyPsd[0].Value = rankingID;
-                    sFyPsd[1].Value = product.ProductTitle;
-                    sFyPsd[2].Value = product.ProductUrl;
-                    sFyPsd[3].Value = product.ProductID;
-                    sFyPsd[4].Value = product.KeywordsOrder;
+                    productParameters[0].Value = rankingID;
+                    productParameters[1].Value = product.ProductTitle;
+                    productParameters[2].Value = product.ProductUrl;
+                    productParameters[3].Value = product.ProductID;
+                    productParameters[4].Value = product.KeywordsOrder;
 
-                     SqliteHelper.ExecuteScalar(connection, CommandType.Text, sFyDd.ToString(), sFyPsd);
+                     SqliteHelper.ExecuteScalar(connection, CommandType.Text, productSql.ToString(), productParameters);
                 }
 
                 transaction.Commit();
@@ -407,22 +404,22 @@ namespace JSON.GTA.Widget.Ranking
 
         public void DeleteKeyword(StoreKeyWord storeKeyword)
         {
-            string rankingIndex = ""; //查询出关键词下对应的所有的排名
+            string rankingIds = ""; //查询出关键词下对应的所有的排名
             string sql = string.Format(@"SELECT  * FROM STORE_KEYWORDS_RANKING WHERE SHOP_ID={0} AND KEYWORDS_ID={1}",storeKeyword.Shop.SHOP_ID,storeKeyword.KeyWord.KeyWordId);
             DataSet ds = SqliteHelper.ExecuteDataSet(this.DBConnectionStr, CommandType.Text, sql);
-            DataTable dr = ds.Tables[0];
-            if (dr != null && dr.Rows.Count > 0)
+            DataTable dt = ds.Tables[0];
+            if (dt != null && dt.Rows.Count > 0)
             {
 
-                foreach (DataRow dataRow in dr.Rows)
+                foreach (DataRow dataRow in dt.Rows)
                 {
                     if (dataRow["K_RANKING_ID"].ToString() != "")
                     {
-                        rankingIndex += dataRow["K_RANKING_ID"].ToString() + ",";
+                        rankingIds += dataRow["K_RANKING_ID"].ToString() + ",";
 
                     }
                 }
-                rankingIndex = rankingIndex.TrimEnd(',');
+                rankingIds = rankingIds.TrimEnd(',');
             }
 
             
@@ -430,7 +427,7 @@ namespace JSON.GTA.Widget.Ranking
                 StringBuilder s = new StringBuilder();
                 s.AppendFormat(@"delete from  STORE_K_RELATION where KEYWORDS_ID={0} and SHOP_ID={1};",storeKeyword.KeyWord.KeyWordId,storeKeyword.Shop.SHOP_ID);
                 s.AppendFormat(@"delete from  STORE_KEYWORDS_RANKING where KEYWORDS_ID={0} and SHOP_ID={1};", storeKeyword.KeyWord.KeyWordId, storeKeyword.Shop.SHOP_ID);
-                s.AppendFormat(@"delete  from STORE_PRODUCTS where K_RANKING_ID in ({0});",rankingIndex);
+                s.AppendFormat(@"delete  from STORE_PRODUCTS where K_RANKING_ID in ({0});",rankingIds);
                 SQLiteConnection   connection = new SQLiteConnection(DBConnectionStr);
                 connection.Open();
 
@@ -466,16 +463,16 @@ namespace JSON.GTA.Widget.Ranking
                 return null;
             }
             var listID = GetKeyRelationUser(wordEntity.KeyWordId);
-            string shares = listID == null ? "" : string.Join(",", listID.Select(s => s.ToString()));
+            string shopIds = listID == null ? "" : string.Join(",", listID.Select(s => s.ToString()));
 
-            if (shares == "")
+            if (shopIds == "")
             {
                 return null;
             }
 
             List<StoreKeyWord> list = new List<StoreKeyWord>();
 
-            string sql = string.Format(@"SELECT b.[K_RANKING_ID],a.[KEYWORDS_ID],a.[SHOP_ID],c.[INPUT_KEYWORDS],b.PRODUCT_COUNT,b.RANKING_DATE from STORE_K_RELATION a left join STORE_KEYWORDS_RANKING b  on a.K_RANKING_ID=b.K_RANKING_ID left join store_keywords c  on a.[keywords_id]=c.[keywords_id]   where a.[shop_id] in({0}) and a.[KEYWORDS_ID]=@KEYWORDS_ID", shares);
+            string sql = string.Format(@"SELECT b.[K_RANKING_ID],a.[KEYWORDS_ID],a.[SHOP_ID],c.[INPUT_KEYWORDS],b.PRODUCT_COUNT,b.RANKING_DATE from STORE_K_RELATION a left join STORE_KEYWORDS_RANKING b  on a.K_RANKING_ID=b.K_RANKING_ID left join store_keywords c  on a.[keywords_id]=c.[keywords_id]   where a.[shop_id] in({0}) and a.[KEYWORDS_ID]=@KEYWORDS_ID", shopIds);
 
             DataSet ds = SqliteHelper.ExecuteDataSet(this.DBConnectionStr, CommandType.Text, sql, new SQLiteParameter[] { new SQLiteParameter("@KEYWORDS_ID", wordEntity.KeyWordId) });
             DataTable dt = ds.Tables[0];
