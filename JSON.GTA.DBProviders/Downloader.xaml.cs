@@ -94,17 +94,17 @@ namespace JSON.GTA.DBProviders
             {
                 Downloader downloader = new Downloader();
                 downloader.Owner = Application.Current.GetActiveWindow();
-                bool recreated = false;
+                bool installed = false;
                 if (downloader.ShowDialog() == true)
                 {
-                    recreated = true;
+                    installed = true;
                 }
                 downloader = null;
-                return recreated;
+                return installed;
             }
             else
             {
-                return (bool)Application.Current.Dispatcher.Invoke(new Func<bool>(CreateDownloader));
+                return Application.Current.Dispatcher.Invoke(new Func<bool>(CreateDownloader));
             }
         }
 

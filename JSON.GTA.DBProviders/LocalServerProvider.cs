@@ -27,7 +27,7 @@ namespace JSON.GTA.DBProviders
             #region
             if (dbWay == SelectDBServerWay.DBServerWay.Connection)
             {
-                conn = ConnectDBServer.CreateCollectionString(DatabaseName);
+                conn = ConnectDBServer.CreateConnectionString(DatabaseName);
                 
                 if (string.IsNullOrEmpty(conn))
                 {
@@ -38,7 +38,7 @@ namespace JSON.GTA.DBProviders
             {
                 if (Downloader.CreateDownloader())
                 {
-                    conn = ConnectDBServer.CreateCollectionString(DatabaseName);
+                    conn = ConnectDBServer.CreateConnectionString(DatabaseName);
                     if (string.IsNullOrEmpty(conn))
                     {
                         return null;

@@ -31,7 +31,7 @@ namespace JSON.GTA.DBProviders
                 window = null;
                 return result;
             }
-            return (DBServerWay)Application.Current.Dispatcher.Invoke(new System.Func<DBServerWay>(ShowWindow));
+            return Application.Current.Dispatcher.Invoke(new System.Func<DBServerWay>(ShowWindow));
         }
 
         private void Create_Click(object sender, RoutedEventArgs e)
