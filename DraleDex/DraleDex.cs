@@ -39,7 +39,6 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         double position;
         bool finished;
         object length;
-        object encoded;
         Microsoft.JScript.LateBinding lengthGetter = new Microsoft.JScript.LateBinding("length");
         Microsoft.JScript.Relational moreInput = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.LessThan);
         Microsoft.JScript.BitwiseBinary firstMask = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseAnd);
@@ -97,8 +96,7 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
                 pushDoublePad.obj = output;
                 Microsoft.JScript.LateBinding.CallValue(output, pushDoublePad.GetNonMissingValue(), new object[] {"=="}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
                 joinDoublePad.obj = output;
-                encoded = Microsoft.JScript.LateBinding.CallValue(output, joinDoublePad.GetNonMissingValue(), new object[] {""}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
-                return encoded;
+                return Microsoft.JScript.LateBinding.CallValue(output, joinDoublePad.GetNonMissingValue(), new object[] {""}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             }
             sixBits = this.int2byte(thirdShift.EvaluateBitwiseBinary(thirdMask.EvaluateBitwiseBinary(current, 15), 2));
             if (hasThird.EvaluateRelational(position, length) < 0)
@@ -119,16 +117,14 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
                 pushSinglePad.obj = output;
                 Microsoft.JScript.LateBinding.CallValue(output, pushSinglePad.GetNonMissingValue(), new object[] {"="}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
                 joinSinglePad.obj = output;
-                encoded = Microsoft.JScript.LateBinding.CallValue(output, joinSinglePad.GetNonMissingValue(), new object[] {""}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
-                return encoded;
+                return Microsoft.JScript.LateBinding.CallValue(output, joinSinglePad.GetNonMissingValue(), new object[] {""}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             }
             sixBits = this.int2byte(fourthMask.EvaluateBitwiseBinary(current, 63));
             pushFourth.obj = output;
             Microsoft.JScript.LateBinding.CallValue(output, pushFourth.GetNonMissingValue(), new object[] {Microsoft.JScript.StringConstructor.fromCharCode(new object[] {this.base64(sixBits)})}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
         }
         joinAll.obj = output;
-        encoded = Microsoft.JScript.LateBinding.CallValue(output, joinAll.GetNonMissingValue(), new object[] {""}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
-        return encoded;
+        return Microsoft.JScript.LateBinding.CallValue(output, joinAll.GetNonMissingValue(), new object[] {""}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
     }
     public virtual object base64(object sixBits)
     {
@@ -183,8 +179,7 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         this.int2ByteArray(words[1], bytes);
         this.int2ByteArray(words[2], bytes);
         this.int2ByteArray(words[3], bytes);
-        Microsoft.JScript.ArrayObject result = bytes;
-        return result;
+        return bytes;
     }
     public virtual Microsoft.JScript.ArrayObject md5Core(object @string)
     {
@@ -214,7 +209,6 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         double s42;
         double s43;
         double s44;
-        Microsoft.JScript.ArrayObject result;
         Microsoft.JScript.Relational inRange = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.LessThan);
         words = Microsoft.JScript.GlobalObject.Array.Invoke(new object[0]);
         s11 = 7;
@@ -319,8 +313,7 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
             hashD = this.addUnsigned(hashD, oldD);
             offset = offset + 16;
         }
-        result = Microsoft.JScript.GlobalObject.Array.CreateInstance(new object[] {hashA, hashB, hashC, hashD});
-        return result;
+        return Microsoft.JScript.GlobalObject.Array.CreateInstance(new object[] {hashA, hashB, hashC, hashD});
     }
     public virtual void int2ByteArray(object num, object array)
     {
@@ -340,7 +333,6 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
     {
         Microsoft.JScript.ArrayObject words;
         object hex;
-        object result;
         Microsoft.JScript.Plus concatFirst = new Microsoft.JScript.Plus();
         Microsoft.JScript.Plus concatSecond = new Microsoft.JScript.Plus();
         Microsoft.JScript.Plus concatThird = new Microsoft.JScript.Plus();
@@ -348,8 +340,7 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         words = this.md5Core(@string);
         hex = concatThird.EvaluatePlus(concatSecond.EvaluatePlus(concatFirst.EvaluatePlus(this.word2Hex(words[0]), this.word2Hex(words[1])), this.word2Hex(words[2])), this.word2Hex(words[3]));
         toLowerCase.obj = Microsoft.JScript.Convert.ToObject(hex, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
-        result = toLowerCase.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
-        return result;
+        return toLowerCase.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
     }
     public virtual object word2Hex(object lValue)
     {
@@ -357,7 +348,6 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         object byteHex;
         object byteValue;
         double byteIndex;
-        object result;
         Microsoft.JScript.BitwiseBinary shift = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.UnsignedRightShift);
         Microsoft.JScript.BitwiseBinary mask = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseAnd);
         Microsoft.JScript.LateBinding toHex = new Microsoft.JScript.LateBinding("toString");
@@ -370,9 +360,8 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         while (byteIndex <= 3)
         {
             byteValue = mask.EvaluateBitwiseBinary(shift.EvaluateBitwiseBinary(lValue, byteIndex * 8), 255);
-            string prefix = "0";
             toHex.obj = Microsoft.JScript.Convert.ToObject(byteValue, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
-            byteHex = prefix + Microsoft.JScript.Convert.ToString(toHex.Call(new object[] {16}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine()), true);
+            byteHex = "0" + Microsoft.JScript.Convert.ToString(toHex.Call(new object[] {16}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine()), true);
             string soFar = Microsoft.JScript.Convert.ToString(hex, true);
             substr.obj = Microsoft.JScript.Convert.ToObject(byteHex, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             object[] substrArgs = new object[2];
@@ -382,8 +371,7 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
             hex = soFar + Microsoft.JScript.Convert.ToString(substr.Call(substrArgs, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine()), true);
             byteIndex = byteIndex + 1;
         }
-        result = hex;
-        return result;
+        return hex;
     }
     public virtual Microsoft.JScript.ArrayObject string2Array(object @string)
     {
@@ -395,7 +383,6 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         Microsoft.JScript.ArrayObject words;
         double bytePosition;
         double byteIndex;
-        Microsoft.JScript.ArrayObject result;
         Microsoft.JScript.LateBinding lengthGetter = new Microsoft.JScript.LateBinding("length");
         Microsoft.JScript.Plus addPadding = new Microsoft.JScript.Plus();
         Microsoft.JScript.NumericBinary remainder = new Microsoft.JScript.NumericBinary((int)Microsoft.JScript.JSToken.Modulo);
@@ -435,32 +422,27 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
         words[wordIndex] = combineMarker.EvaluateBitwiseBinary(words[wordIndex], 128 << System.Convert.ToInt32(bytePosition));
         words[new object[] {lowLengthIndex.EvaluateNumericBinary(wordCount, 2)}] = lowLengthShift.EvaluateBitwiseBinary(messageLength, 3);
         words[new object[] {highLengthIndex.EvaluateNumericBinary(wordCount, 1)}] = highLengthShift.EvaluateBitwiseBinary(messageLength, 29);
-        result = words;
-        return result;
+        return words;
     }
     public virtual object FF(object a, object b, object c, object d, object x, object s, object ac)
     {
         a = this.addUnsigned(a, this.addUnsigned(this.addUnsigned(this.F(b, c, d), x), ac));
-        object result = this.addUnsigned(this.rotateLeft(a, s), b);
-        return result;
+        return this.addUnsigned(this.rotateLeft(a, s), b);
     }
     public virtual object GG(object a, object b, object c, object d, object x, object s, object ac)
     {
         a = this.addUnsigned(a, this.addUnsigned(this.addUnsigned(this.G(b, c, d), x), ac));
-        object result = this.addUnsigned(this.rotateLeft(a, s), b);
-        return result;
+        return this.addUnsigned(this.rotateLeft(a, s), b);
     }
     public virtual object HH(object a, object b, object c, object d, object x, object s, object ac)
     {
         a = this.addUnsigned(a, this.addUnsigned(this.addUnsigned(this.H(b, c, d), x), ac));
-        object result = this.addUnsigned(this.rotateLeft(a, s), b);
-        return result;
+        return this.addUnsigned(this.rotateLeft(a, s), b);
     }
     public virtual object II(object a, object b, object c, object d, object x, object s, object ac)
     {
         a = this.addUnsigned(a, this.addUnsigned(this.addUnsigned(this.I(b, c, d), x), ac));
-        object result = this.addUnsigned(this.rotateLeft(a, s), b);
-        return result;
+        return this.addUnsigned(this.rotateLeft(a, s), b);
     }
     public virtual object addUnsigned(object lX, object lY)
     {
@@ -522,56 +504,45 @@ public class DraleDex : Microsoft.JScript.INeedEngine {
     }
     public virtual object rotateLeft(object lValue, object iShiftBits)
     {
-        object result;
         Microsoft.JScript.BitwiseBinary shiftLeft = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.LeftShift);
         Microsoft.JScript.NumericBinary remaining = new Microsoft.JScript.NumericBinary((int)Microsoft.JScript.JSToken.Minus);
         Microsoft.JScript.BitwiseBinary shiftRight = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.UnsignedRightShift);
         Microsoft.JScript.BitwiseBinary combine = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr);
-        result = combine.EvaluateBitwiseBinary(shiftLeft.EvaluateBitwiseBinary(lValue, iShiftBits), shiftRight.EvaluateBitwiseBinary(lValue, remaining.EvaluateNumericBinary(32, iShiftBits)));
-        return result;
+        return combine.EvaluateBitwiseBinary(shiftLeft.EvaluateBitwiseBinary(lValue, iShiftBits), shiftRight.EvaluateBitwiseBinary(lValue, remaining.EvaluateNumericBinary(32, iShiftBits)));
     }
     public virtual object F(object x, object y, object z)
     {
-        object result;
         Microsoft.JScript.BitwiseBinary andXY = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseAnd);
         Microsoft.JScript.NumericUnary notX = new Microsoft.JScript.NumericUnary((int)Microsoft.JScript.JSToken.BitwiseNot);
         Microsoft.JScript.BitwiseBinary andNotXZ = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseAnd);
         Microsoft.JScript.BitwiseBinary combine = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr);
-        result = combine.EvaluateBitwiseBinary(andXY.EvaluateBitwiseBinary(x, y), andNotXZ.EvaluateBitwiseBinary(notX.EvaluateUnary(x), z));
-        return result;
+        return combine.EvaluateBitwiseBinary(andXY.EvaluateBitwiseBinary(x, y), andNotXZ.EvaluateBitwiseBinary(notX.EvaluateUnary(x), z));
     }
     public virtual object G(object x, object y, object z)
     {
-        object result;
         Microsoft.JScript.BitwiseBinary andXZ = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseAnd);
         Microsoft.JScript.NumericUnary notZ = new Microsoft.JScript.NumericUnary((int)Microsoft.JScript.JSToken.BitwiseNot);
         Microsoft.JScript.BitwiseBinary andYNotZ = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseAnd);
         Microsoft.JScript.BitwiseBinary combine = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr);
-        result = combine.EvaluateBitwiseBinary(andXZ.EvaluateBitwiseBinary(x, z), andYNotZ.EvaluateBitwiseBinary(y, notZ.EvaluateUnary(z)));
-        return result;
+        return combine.EvaluateBitwiseBinary(andXZ.EvaluateBitwiseBinary(x, z), andYNotZ.EvaluateBitwiseBinary(y, notZ.EvaluateUnary(z)));
     }
     public virtual object H(object x, object y, object z)
     {
-        object result;
         Microsoft.JScript.BitwiseBinary xorXY = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseXor);
         Microsoft.JScript.BitwiseBinary xorZ = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseXor);
-        result = xorZ.EvaluateBitwiseBinary(xorXY.EvaluateBitwiseBinary(x, y), z);
-        return result;
+        return xorZ.EvaluateBitwiseBinary(xorXY.EvaluateBitwiseBinary(x, y), z);
     }
     public virtual object I(object x, object y, object z)
     {
-        object result;
         Microsoft.JScript.NumericUnary notZ = new Microsoft.JScript.NumericUnary((int)Microsoft.JScript.JSToken.BitwiseNot);
         Microsoft.JScript.BitwiseBinary orXNotZ = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr);
         Microsoft.JScript.BitwiseBinary xorY = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseXor);
-        result = xorY.EvaluateBitwiseBinary(y, orXNotZ.EvaluateBitwiseBinary(x, notZ.EvaluateUnary(z)));
-        return result;
+        return xorY.EvaluateBitwiseBinary(y, orXNotZ.EvaluateBitwiseBinary(x, notZ.EvaluateUnary(z)));
     }
     public virtual object draledex_encode(object password)
     {
         object hashed = this.md5Hex(this.md5Hex(this.md5Hex(this.encode(this.md5(password)))));
-        object result = this.md5Hex(hashed);
-        return result;
+        return this.md5Hex(hashed);
     }
     public DraleDex()
     {

@@ -32,9 +32,8 @@ namespace JSON.GTA.DBProviders
             if (mainDBS.Count <= 0)
             {
                 string conn = ConfigurationManager.ConnectionStrings[Key].ConnectionString;
-                string tempConn=string.Format(conn, AppContext.ExecPath);
 
-                mainDBS.Add(0, tempConn);
+                mainDBS.Add(0, string.Format(conn, AppContext.ExecPath));
                 return mainDBS;
             }
             return mainDBS;
